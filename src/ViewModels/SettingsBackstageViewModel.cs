@@ -1,0 +1,21 @@
+using System.ComponentModel.Composition;
+using Microsoft.Practices.Prism.Events;
+using Brimerel.MIP.UI.App.WpfUI.Common;
+using Brimerel.MIP.UI.App.WpfUI.Common.ViewModels;
+
+namespace Brimerel.MIP.UI.App.WpfUI.ViewModels
+{
+    [Export]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    public class SettingsBackstageViewModel : BackstageViewModelBase
+    {
+        [ImportingConstructor]
+        public SettingsBackstageViewModel(IEventAggregator eventAggregator)
+            : base(eventAggregator)
+        {
+            // Opening this page also asks for the settings list view to be shown.
+            ViewName = "SettingsBackstageContent";
+            eventAggregator.GetEvent<OpenSettings>().Publish(SettingsViewType.List);
+        }
+    }
+}
