@@ -18,7 +18,7 @@ namespace Brimerel.MIP.UI.App.WpfUI
     /// one place that logs them and shows a message box. Create it after Application.Current
     /// exists, because the constructor subscribes to it.
     /// </summary>
-    public sealed class ApplicationExceptionHandler : IDisposable
+    public sealed class ApplicationExceptionHandler : IDisposable, IExceptionHandler
     {
         private bool _disposed;
         private ILog _log;
@@ -118,9 +118,8 @@ namespace Brimerel.MIP.UI.App.WpfUI
             var sb = new StringBuilder();
             sb.AppendLine(Resources.App_WpfUI.ExceptionHandlerAppException);
             sb.AppendLine(seperation);
-            sb.AppendLine(Resources.App_WpfUI.ExceptionHandlerMessage);
             // GetBaseException shows the innermost cause rather than a wrapper's message.
-            sb.AppendLine(ex.GetBaseException().Message);
+            sb.AppendLine(string.Format(Resources.App_WpfUI.ExceptionHandlerMessage, ex.GetBaseException().Message));
 
             string message;
             var notConEx = ex as NotConnectedException;
