@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.MefExtensions;
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Brimerel.MIP.Platform.Container;
 using Brimerel.MIP.Platform.Domain;
 using Brimerel.MIP.UI.App.WpfUI.Common;

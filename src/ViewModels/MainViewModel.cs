@@ -13,7 +13,6 @@ using DevExpress.Mvvm.Native;
 using DevExpress.Xpf.Core;
 using DevExpress.Xpf.Docking;
 using DevExpress.Xpf.Ribbon;
-using DevExpress.Xpf.Utils;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Win32;
 using Brimerel.MIP.Platform.Domain;

@@ -1,5 +1,5 @@
 using System.Windows.Controls;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Brimerel.MIP.UI.App.WpfUI.Common;
 using Brimerel.MIP.UI.App.WpfUI.Resources;
 using Brimerel.MIP.UI.App.WpfUI.ViewModels;

@@ -3,7 +3,7 @@ using System.Windows;
 using Brimerel.MIP.UI.App.WpfUI.Common;
 using Brimerel.MIP.UI.App.WpfUI.ViewModels;
 
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace Brimerel.MIP.UI.App.WpfUI.Views.BackStageViews
 {
