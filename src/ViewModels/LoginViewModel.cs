@@ -184,14 +184,14 @@ namespace Brimerel.MIP.UI.App.WpfUI.ViewModels
 			var user = await _authenticationManager.DoLogin(loginInfo, isDdeVersion);
 			if (user != null)
 			{
-				Message = App_WpfUI.LoginLoginOk;
+				Message = string.Format(App_WpfUI.LoginLoginOk, user.DisplayName);
 				// Success closes the view through RequestClose; with no subscriber nothing
 				// happens.
 				Close();
 			}
 			else
 			{
-				Message = App_WpfUI.LoginLoginFailed;
+				Message = string.Format(App_WpfUI.LoginLoginFailed, loginInfo.UserDomainName);
 				// The form is enabled again only on failure, so the user can retry.
 				FormEnabled = true;
 			}
