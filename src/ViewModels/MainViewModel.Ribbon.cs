@@ -27,8 +27,8 @@ namespace Brimerel.MIP.UI.App.WpfUI.ViewModels
                     CreateButton(Brimerel.MIP.UI.App.WpfUI.Resources.App_WpfUI.BarButtonItemNewSkyContent, Brimerel.MIP.UI.App.WpfUI.Resources.App_WpfUI.BarButtonItemNewSkyHint, new RelayCommand(_ => CreateNewMultiskanSkySession())),
                     CreateButton(Brimerel.MIP.UI.App.WpfUI.Resources.App_WpfUI.BarButtonItemNewAccuContent, Brimerel.MIP.UI.App.WpfUI.Resources.App_WpfUI.BarButtonItemNewAccuHint, new RelayCommand(_ => CreateNewAccuSkanSkySession())),
                     CreateButton(Brimerel.MIP.UI.App.WpfUI.Resources.App_WpfUI.BarButtonItemNewVSFContent, Brimerel.MIP.UI.App.WpfUI.Resources.App_WpfUI.BarButtonItemNewVSFHint, new RelayCommand(_ => CreateNewVarioskanSession())),
-                    // No key names the LUX model; the Alpha key is the instrument key left over
-                    // once every other helper has its own.
+                    // This helper has no key of its own; the Alpha key is the instrument key left
+                    // over once every other helper has its own.
                     CreateButton(Brimerel.MIP.UI.App.WpfUI.Resources.App_WpfUI.BarButtonItemNewAlphaContent, Brimerel.MIP.UI.App.WpfUI.Resources.App_WpfUI.BarButtonItemNewAlphaHint, new RelayCommand(_ => CreateNewVarioskanLuxSession())),
                     CreateButton(Brimerel.MIP.UI.App.WpfUI.Resources.App_WpfUI.BarButtonItemNewFluoroskanContent, Brimerel.MIP.UI.App.WpfUI.Resources.App_WpfUI.BarButtonItemNewFluoroskanHint, new RelayCommand(_ => CreateNewFluoroskanSession())),
                     CreateButton(Brimerel.MIP.UI.App.WpfUI.Resources.App_WpfUI.BarButtonItemNewFluoroskanFLContent, Brimerel.MIP.UI.App.WpfUI.Resources.App_WpfUI.BarButtonItemNewFluoroskanFLHint, new RelayCommand(_ => CreateNewFluoroskanFlSession())),
