@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.IO;
 using System.Linq;
 using System.ServiceModel;
 using System.Threading;
@@ -31,6 +32,7 @@ namespace Brimerel.MIP.UI.App.WpfUI
         private IEventAggregator _eventAggregator;
         private IFacadeFactory _facadeFactory;
         private ModuleManager _moduleManager;
+        private AuthenticationManager _authenticationManager;
         private Shell _shell;
 
         protected override async void OnStartup(StartupEventArgs e)
@@ -39,7 +41,7 @@ namespace Brimerel.MIP.UI.App.WpfUI
             _exceptionHandler = new ApplicationExceptionHandler();
 
             // A running instance takes this launch's files, and this launch ends.
-            if (ProcessCommunicatorChannel.TryPassArguments(e.Args))
+            if (ProcessCommunicatorChannel.TryPassArguments(e.Args.Select(Path.GetFullPath).ToArray()))
             {
                 Shutdown();
                 return;
@@ -66,12 +68,13 @@ namespace Brimerel.MIP.UI.App.WpfUI
             _moduleManager = ServiceLocator.Current.GetInstance<ModuleManager>();
             _exceptionHandler.SetLog(BackEnd.Log);
             _exceptionHandler.SetEventAggregator(_eventAggregator);
+            _authenticationManager = new AuthenticationManager(_facadeFactory.GetLoginFacade(), _eventAggregator);
 
             var user = await CreateLoginViewModel().DoLoginWithCurrentUser();
             if (user == null)
             {
                 splash.Close();
-                DXMessageBox.Show(App_WpfUI.UserCouldntLogIn, App_WpfUI.UserCouldntLogInCaption, MessageBoxButton.OK, MessageBoxImage.Error);
+                DXMessageBox.Show(string.Format(App_WpfUI.UserCouldntLogIn, _authenticationManager.WindowsLoginName), App_WpfUI.UserCouldntLogInCaption, MessageBoxButton.OK, MessageBoxImage.Error);
                 Shutdown();
                 return;
             }
@@ -100,7 +103,7 @@ namespace Brimerel.MIP.UI.App.WpfUI
 
         private LoginViewModel CreateLoginViewModel()
         {
-            return new LoginViewModel(new AuthenticationManager(_facadeFactory.GetLoginFacade(), _eventAggregator), new WindowsLogin());
+            return new LoginViewModel(_authenticationManager, new WindowsLogin());
         }
 
         /// <summary>
