@@ -14,11 +14,11 @@ namespace Brimerel.MIP.UI.App.WpfUI.Tests
     {
         public const string KnownDisplayName = "Test Operator";
 
-        public static void Load(string edition = "Research")
+        public static void Load()
         {
             var file = Path.Combine(Path.GetTempPath(), "backend-tests.xml");
             File.WriteAllText(file,
-                "<BackEnd><Application name=\"Test Suite\" shortName=\"Test Suite Tests\" edition=\"" + edition + "\" autoLockSeconds=\"60\" />" +
+                "<BackEnd><Application name=\"Test Suite\" shortName=\"Test Suite Tests\" edition=\"Research\" autoLockSeconds=\"60\" />" +
                 "<Versions><Version key=\"Platform\" value=\"2.1\" /><Version key=\"Product\" value=\"3.4\" /></Versions>" +
                 "<Users><User domainName=\"" + WindowsIdentity.GetCurrent().Name + "\" sid=\"\" displayName=\"" + KnownDisplayName + "\" securityKey=\"k0\" rights=\"Saving\" /></Users>" +
                 "<InstrumentTypes /><Instruments /><RecentSessions /></BackEnd>");

@@ -13,10 +13,7 @@ namespace Brimerel.MIP.UI.App.WpfUI.Common
         public BackstageItemModel(RibbonStyle style)
             : base(Guid.Empty)
         {
-            Style = style;
         }
-
-        public RibbonStyle Style { get; private set; }
 
         public BackstageItemType ItemType
         {

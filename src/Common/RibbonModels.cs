@@ -15,12 +15,6 @@ namespace Brimerel.MIP.UI.App.WpfUI.Common
             Pages = new ObservableCollection<PageModel>();
         }
 
-        public string Caption
-        {
-            get { return Get<string>(); }
-            set { Set(value); }
-        }
-
         public ObservableCollection<PageModel> Pages
         {
             get { return Get<ObservableCollection<PageModel>>(); }

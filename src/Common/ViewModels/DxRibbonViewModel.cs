@@ -5,8 +5,7 @@ using System.Collections.Specialized;
 namespace Brimerel.MIP.UI.App.WpfUI.Common.ViewModels
 {
     /// <summary>
-    /// Base of a view model that owns a ribbon: its categories, each change of them raised as
-    /// CollectionChanged.
+    /// Base of a view model that owns a ribbon: its categories.
     /// </summary>
     public class DxRibbonViewModel : ViewModelBase, INotifyCollectionChanged
     {
@@ -14,20 +13,13 @@ namespace Brimerel.MIP.UI.App.WpfUI.Common.ViewModels
             : base(Guid.NewGuid())
         {
             Categories = new ObservableCollection<CategoryModel>();
-            Categories.CollectionChanged += OnCategoriesChanged;
         }
 
+        /// <summary>
+        /// Not raised here: MainViewModel hides it with its own (new) event and raises that.
+        /// </summary>
         public event NotifyCollectionChangedEventHandler CollectionChanged;
 
         public ObservableCollection<CategoryModel> Categories { get; private set; }
-
-        private void OnCategoriesChanged(object sender, NotifyCollectionChangedEventArgs e)
-        {
-            var handler = CollectionChanged;
-            if (handler != null)
-            {
-                handler(this, e);
-            }
-        }
     }
 }

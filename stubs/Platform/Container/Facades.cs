@@ -91,25 +91,11 @@ namespace Brimerel.MIP.Platform.Container
         }
 
         /// <summary>
-        /// Gives the stored user a new security key; an unknown user is reported through
-        /// ExceptionCaught.
+        /// Gives the stored user a new security key.
         /// </summary>
         public Task UpdateUserSecurityKeys(User user)
         {
-            var stored = Find(user.DomainName, user.Sid);
-            if (stored == null)
-            {
-                var handler = ExceptionCaught;
-                if (handler != null)
-                {
-                    handler(this, new ExceptionCaughtEventArgs(new AggregateException(
-                        new InvalidOperationException("Unknown user: " + user.DomainName))));
-                }
-            }
-            else
-            {
-                stored.SecurityKey = Guid.NewGuid().ToString();
-            }
+            Find(user.DomainName, user.Sid).SecurityKey = Guid.NewGuid().ToString();
             return Task.FromResult(0);
         }
 
@@ -203,25 +189,6 @@ namespace Brimerel.MIP.Platform.Container
         public Task<Instrument> GetCurrentUserDefaultInstrument()
         {
             return Task.FromResult(BackEnd.Data.DefaultInstrument);
-        }
-
-        /// <summary>
-        /// Makes the instrument the default, then raises SetCurrentUserDefaultInstrumentEvent and
-        /// GetCurrentUserDefaultInstrumentEvent with the new default.
-        /// </summary>
-        public void SetCurrentUserDefaultInstrument(Instrument instrument)
-        {
-            BackEnd.Data.DefaultInstrument = instrument;
-            var setHandler = SetCurrentUserDefaultInstrumentEvent;
-            if (setHandler != null)
-            {
-                setHandler(this, new GenericEvent<Instrument>(instrument));
-            }
-            var getHandler = GetCurrentUserDefaultInstrumentEvent;
-            if (getHandler != null)
-            {
-                getHandler(this, new GenericEvent<Instrument>(BackEnd.Data.DefaultInstrument));
-            }
         }
     }
 

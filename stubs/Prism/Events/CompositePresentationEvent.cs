@@ -12,10 +12,6 @@ namespace Microsoft.Practices.Prism.Events
         BackgroundThread
     }
 
-    public class SubscriptionToken
-    {
-    }
-
     public abstract class EventBase
     {
         /// <summary>The context UIThread subscribers run on; null means the publisher's thread.</summary>
@@ -26,18 +22,17 @@ namespace Microsoft.Practices.Prism.Events
     {
         private readonly List<KeyValuePair<Action<TPayload>, ThreadOption>> _subscribers = new List<KeyValuePair<Action<TPayload>, ThreadOption>>();
 
-        public SubscriptionToken Subscribe(Action<TPayload> action)
+        public void Subscribe(Action<TPayload> action)
         {
-            return Subscribe(action, ThreadOption.PublisherThread);
+            Subscribe(action, ThreadOption.PublisherThread);
         }
 
-        public SubscriptionToken Subscribe(Action<TPayload> action, ThreadOption threadOption)
+        public void Subscribe(Action<TPayload> action, ThreadOption threadOption)
         {
             lock (_subscribers)
             {
                 _subscribers.Add(new KeyValuePair<Action<TPayload>, ThreadOption>(action, threadOption));
             }
-            return new SubscriptionToken();
         }
 
         public void Publish(TPayload payload)
