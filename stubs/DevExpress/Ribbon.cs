@@ -1,7 +1,9 @@
 // Stand-in for DevExpress WPF: the ribbon window, a ribbon control (a TabControl of ribbon pages)
 // that raises RibbonPopupMenuShowing for its context menu, and the backstage (a TabControl shown
-// while IsOpen).
+// while IsOpen, whose tab pages are built once and kept).
 using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -51,10 +53,14 @@ namespace DevExpress.Xpf.Ribbon
 
     /// <summary>
     /// The application menu: tabs (and other items) down the side, the selected tab's content beside
-    /// them. It is visible only while IsOpen; Escape closes it.
+    /// them. It is visible only while IsOpen; Escape closes it. Each tab's page is built from the
+    /// ContentTemplateSelector, with the item as its DataContext, as soon as the item is there, and
+    /// the same page is shown whenever the tab is selected.
     /// </summary>
     public class BackstageViewControl : TabControl
     {
+        private readonly Dictionary<object, FrameworkElement> _pages = new Dictionary<object, FrameworkElement>();
+
         public static readonly DependencyProperty IsOpenProperty = DependencyProperty.Register(
             "IsOpen",
             typeof(bool),
@@ -71,6 +77,61 @@ namespace DevExpress.Xpf.Ribbon
         {
             get { return (bool)GetValue(IsOpenProperty); }
             set { SetValue(IsOpenProperty, value); }
+        }
+
+        protected override void OnInitialized(EventArgs e)
+        {
+            base.OnInitialized(e);
+            BuildPages();
+        }
+
+        protected override void OnItemsChanged(NotifyCollectionChangedEventArgs e)
+        {
+            base.OnItemsChanged(e);
+            BuildPages();
+        }
+
+        protected override void PrepareContainerForItemOverride(DependencyObject element, object item)
+        {
+            base.PrepareContainerForItemOverride(element, item);
+            var page = PageOf(item);
+            if (page != null)
+            {
+                ((TabItem)element).Content = page;
+            }
+        }
+
+        protected override void ClearContainerForItemOverride(DependencyObject element, object item)
+        {
+            // The kept page is free for the item's next container.
+            ((TabItem)element).Content = null;
+            base.ClearContainerForItemOverride(element, item);
+        }
+
+        private void BuildPages()
+        {
+            foreach (var item in Items)
+            {
+                PageOf(item);
+            }
+        }
+
+        /// <summary>The item's page, built on first call; null for an item without a template.</summary>
+        private FrameworkElement PageOf(object item)
+        {
+            FrameworkElement page;
+            if (!_pages.TryGetValue(item, out page) && ContentTemplateSelector != null)
+            {
+                var template = ContentTemplateSelector.SelectTemplate(item, this);
+                if (template != null)
+                {
+                    page = new ContentPresenter { Content = item, ContentTemplate = template, DataContext = item };
+                    page.ApplyTemplate();
+                    _pages[item] = page;
+                }
+            }
+
+            return page;
         }
 
         protected override void OnKeyDown(KeyEventArgs e)
