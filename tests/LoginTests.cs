@@ -1,5 +1,7 @@
 using System.Security.Principal;
 using System.Threading;
+using System.Threading.Tasks;
+using Brimerel.MIP.Platform.Common;
 using Brimerel.MIP.Platform.Container;
 using Brimerel.MIP.Platform.Domain;
 using Brimerel.MIP.UI.App.WpfUI.Common.Login;
@@ -77,6 +79,33 @@ namespace Brimerel.MIP.UI.App.WpfUI.Tests
         {
             Assert.Equal("LAB", _authenticationManager.GetDomain("LAB\\anna"));
             Assert.Equal("anna", _authenticationManager.GetUserName("LAB\\anna"));
+        }
+
+        [Fact]
+        public void AnUnreachableBackEndRefusesTheLoginCommandAndEnablesTheFormAgain()
+        {
+            var login = new LoginViewModel(new AuthenticationManager(new UnreachableLoginFacade(), new EventAggregator()), new WindowsLogin());
+            login.FormEnabled = false;
+
+            login.LoginCommand.Execute(null);
+
+            Assert.Equal(string.Format(App_WpfUI.LoginLoginFailed, WindowsIdentity.GetCurrent().Name), login.Message);
+            Assert.True(login.FormEnabled);
+        }
+
+        private class UnreachableLoginFacade : ILoginFacade
+        {
+            public event System.EventHandler<ExceptionCaughtEventArgs> ExceptionCaught;
+
+            public Task<User> GetUser(UserLoginInfo loginInfo)
+            {
+                throw new NotConnectedException("No back end", null);
+            }
+
+            public Task UpdateUserSecurityKeys(User user)
+            {
+                throw new NotConnectedException("No back end", null);
+            }
         }
     }
 }

@@ -31,10 +31,19 @@ namespace Brimerel.MIP.UI.App.WpfUI.ViewModels
 			WindowsLogin = winLogin;
 
 			// The command awaits the login inside an async lambda, so the returned user is
-			// discarded here.
+			// discarded here. Nothing awaits the lambda, so a failing login, such as an
+			// unreachable back end, is shown as a refused login instead of escaping.
 			LoginCommand = new RelayCommand(async _ =>
 			{
-				await DoLoginWithCurrentUser();
+				try
+				{
+					await DoLoginWithCurrentUser();
+				}
+				catch (Exception)
+				{
+					Message = string.Format(App_WpfUI.LoginLoginFailed, _authenticationManager.WindowsLoginName);
+					FormEnabled = true;
+				}
 			});
 
 			// The form starts enabled; a failed login sets it to enabled again.
