@@ -301,7 +301,7 @@ namespace Brimerel.MIP.UI.App.WpfUI
             {
                 var dialogContent = _mainView.DialogContent;
                 // close for working copy, and set null to close for real as well
-                if (dialogContent.WindowContent != null)
+                if (dialogContent != null && dialogContent.WindowContent != null)
                 {
                     if (dialogContent.WindowContent.DataContext is ViewModelBase)
                     {
@@ -415,11 +415,14 @@ namespace Brimerel.MIP.UI.App.WpfUI
         }
 
         /// <summary>
-        /// Closes the window's view model when the user closes a blocking dialog directly.
+        /// Closes the window's view model when the user closes a blocking dialog directly, and
+        /// lets go of the closed window.
         /// </summary>
         private void Win_Closed(object sender, EventArgs e)
         {
             var window = sender as Window;
+            window.Closed -= Win_Closed;
+            _dialogs.Remove(window);
             if (window.DataContext is ViewModelBase)
             {
                 (window.DataContext as ViewModelBase).Close();
@@ -462,9 +465,14 @@ namespace Brimerel.MIP.UI.App.WpfUI
                     // close dialogs open
                     if (_dialogs.Any(d => ((System.Guid)d.Tag) == modId))
                     {
-                        // Only the first matching window is closed; its closed handler is still
-                        // attached and stays in the dialog list.
+                        // Only the first matching window is closed; its closed handler takes it
+                        // out of the dialog list.
                         _dialogs.First(d => ((System.Guid)d.Tag) == modId).Close();
+                    }
+                    else if (_mainView.DialogContent != null && _mainView.DialogContent.ViewId == modId)
+                    {
+                        // A dialog-location view is shown as the dialog content, not as a window.
+                        CloseDialog(_modules[modId], modId, null);
                     }
                 }
             }
