@@ -94,7 +94,7 @@ namespace Brimerel.MIP.UI.App.WpfUI.ViewModels
 
         /// <summary>
         /// The message fades in over 4 s, stays 4 s, then fades out over 10 s. If a second message
-        /// arrives meanwhile, the first call's delay still ends and starts the fade-out.
+        /// arrives meanwhile, only the last call's delay starts the fade-out.
         /// </summary>
         public async void AddMessage(string message, SendMessagePayload.MessageType type = SendMessagePayload.MessageType.Info)
         {
@@ -102,7 +102,12 @@ namespace Brimerel.MIP.UI.App.WpfUI.ViewModels
             _showOnlyOneMessage = true;
             OnPropertyChanged(() => Messages);
             StartGrowingTo(1, 4000);
+            var messageCount = _messages.Count;
             await Task.Delay(4000);
+            if (messageCount != _messages.Count)
+            {
+                return;
+            }
             StartHiding(10000);
             _showOnlyOneMessage = false;
         }
@@ -162,9 +167,12 @@ namespace Brimerel.MIP.UI.App.WpfUI.ViewModels
         void OnOpacityTimerGrowing_Elapsed(object sender, ElapsedEventArgs e)
         {
             // The timer fires on a worker thread, so the change is marshalled to the UI thread.
+            // The step is read from the ticking timer now, because Close may null the field
+            // before the queued change runs.
+            var step = (double)((TagTimer)sender).Tag;
             Application.Current.Dispatcher.BeginInvoke((Action)delegate
                                                                 {
-                                                                    Opacity += (double) _opacityTimer.Tag;
+                                                                    Opacity += step;
                                                                     if (Opacity >= 1)
                                                                     {
                                                                         OpacityTimerStopAndUnsubscribe();
@@ -174,9 +182,10 @@ namespace Brimerel.MIP.UI.App.WpfUI.ViewModels
 
         void OnOpacityTimerDeduction_Elapsed(object sender, ElapsedEventArgs e)
         {
+            var step = (double)((TagTimer)sender).Tag;
             Application.Current.Dispatcher.BeginInvoke((Action)delegate
             {
-                Opacity -= (double)_opacityTimer.Tag;
+                Opacity -= step;
                 // Clamped to 0 and hidden, because the float steps may overshoot below zero.
                 if (Opacity <= 0)
                 {
