@@ -129,14 +129,13 @@ namespace Brimerel.MIP.UI.App.WpfUI.ViewModels
         }
 
         /// <summary>
-        /// Opens the help file by relative name, which the system resolves against the current
-        /// working directory.
+        /// Opens the help file from the program's folder, whatever the working directory.
         /// </summary>
         private void OpenHelp()
         {
             try
             {
-                Process.Start("SkanIt.chm");
+                Process.Start(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SkanIt.chm"));
             }
             catch (Exception ex)
             {

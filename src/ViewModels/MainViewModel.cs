@@ -464,7 +464,7 @@ namespace Brimerel.MIP.UI.App.WpfUI.ViewModels
             model.ImageSrc = imageSrc;
 
             // The title is republished from the active item, whichever tab was renamed.
-            var titleValue = ActiveWorkspaceItem != null ? ActiveWorkspaceItem.Caption.ToString() : string.Empty;
+            var titleValue = ActiveWorkspaceItem != null && ActiveWorkspaceItem.Caption != null ? ActiveWorkspaceItem.Caption.ToString() : string.Empty;
             _eventAggregator.GetEvent<TitleChangeRequest>().Publish(titleValue);
         }
 
@@ -656,10 +656,9 @@ namespace Brimerel.MIP.UI.App.WpfUI.ViewModels
                 }
             }
             // If the previously selected page is still present, which can only be in a default
-            // category, it is cleared so that the first page of a newly added category gets
-            // selected below. If it was removed with its category, selectedPage stays set and no
-            // page is reselected here.
-            if (Categories.SelectMany(c => c.Pages).Contains(selectedPage))
+            // category, it stays selected. If it was removed with its category, it is cleared so
+            // that the first page of a newly added category gets selected below.
+            if (!Categories.SelectMany(c => c.Pages).Contains(selectedPage))
             {
                 selectedPage = null;
             }
@@ -689,9 +688,9 @@ namespace Brimerel.MIP.UI.App.WpfUI.ViewModels
         {
             try
             {
-                // The help file is opened by relative name, so it resolves against the process
-                // working directory. Any failure is shown to the user instead of being thrown.
-                Process.Start("SkanIt.chm");
+                // The help file is opened from the program's folder, whatever the working
+                // directory. Any failure is shown to the user instead of being thrown.
+                Process.Start(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SkanIt.chm"));
             }
             catch (Exception ex)
             {

@@ -238,9 +238,9 @@ namespace Brimerel.MIP.UI.App.WpfUI.ViewModels
             }
             else // search for the matching screen
             {
-                // Converts pixels to device-independent units, e.g. a working area 2880 pixels
-                // wide over 1920 units gives 1.5.
-                double scale = Screen.PrimaryScreen.WorkingArea.Width/SystemParameters.FullPrimaryScreenWidth;
+                // Converts pixels to device-independent units, e.g. a screen 2880 pixels wide over
+                // 1920 units gives 1.5.
+                double scale = Screen.PrimaryScreen.Bounds.Width/SystemParameters.PrimaryScreenWidth;
                 foreach (var screen in Screen.AllScreens)
                 {
                     var screenRect = new System.Drawing.Rectangle((int) (screen.WorkingArea.X/scale),
