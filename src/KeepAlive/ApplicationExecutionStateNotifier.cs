@@ -42,8 +42,9 @@ namespace Brimerel.MIP.UI.App.WpfUI.KeepAlive
         {
             Action action = delegate
             {
-                // ES_CONTINUOUS keeps these flags in force until the next call that sets
-                // ES_CONTINUOUS, and the timer re-applies them every interval.
+                // ES_CONTINUOUS keeps these flags in force on the calling thread until the next
+                // call on that thread that sets ES_CONTINUOUS, and the timer re-applies them every
+                // interval.
                 SetThreadExecutionState(
                    EXECUTION_STATE.ES_CONTINUOUS |
                    EXECUTION_STATE.ES_AWAYMODE_REQUIRED);
@@ -134,7 +135,10 @@ namespace Brimerel.MIP.UI.App.WpfUI.KeepAlive
             {
                 _timer.Elapsed -= _handler;
             }
-            _handler = delegate { action(); };
+            // Each tick runs on a pool thread, and the flags belong to the thread that sets them,
+            // so they are cleared on that same thread right after they have reset the system's
+            // idle timers. Stop's reset on the caller's thread cannot reach the pool threads.
+            _handler = delegate { action(); Reset(); };
             _timer.Elapsed += _handler;
             _timer.Start();
         }
