@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Brimerel.MIP.UI.App.WpfUI.Common;
+using Brimerel.MIP.UI.App.WpfUI.Views;
 
 namespace Brimerel.MIP.UI.App.WpfUI
 {
@@ -34,7 +35,7 @@ namespace Brimerel.MIP.UI.App.WpfUI
             {
                 ModuleId = Guid.Parse("5951004F-12AB-43F8-B978-03016B537450"),
                 Location = ModuleOpenConfiguration.OpenLocation.Backstage,
-                ViewName = "OpenBackstageContent"
+                ViewName = ViewNames.OPEN_BACKSTAGE
             };
             var message = new ModuleOpenConfiguration
             {
@@ -47,7 +48,7 @@ namespace Brimerel.MIP.UI.App.WpfUI
             {
                 ModuleId = Guid.Parse("5c33f80e-b3cc-4742-b7df-1b5b659abcc7"),
                 Location = ModuleOpenConfiguration.OpenLocation.Backstage,
-                ViewLocations = new Dictionary<string, string> { { SettingsViewType.Settings.ToString(), "SettingsBackstageContent" }, { SettingsViewType.Security.ToString(), "SecurityBackstageContent" }, { SettingsViewType.Users.ToString(), "UsersBackstageContent" }, { SettingsViewType.Adapters.ToString(), "PlateAdaptersBackstageContent" }, { SettingsViewType.Templates.ToString(), "PlateTemplatesBackstageContent" }, { SettingsViewType.ResultSettings.ToString(), "ResultSettingsBackstageContent" }, { SettingsViewType.KFactor.ToString(), "KFactorSettingsBackstageContent" }, { SettingsViewType.StandardCurves.ToString(), "SavedStandardCurvesBackstageContent" } },
+                ViewLocations = new Dictionary<string, string> { { SettingsViewType.Settings.ToString(), ViewNames.SETTINGS_BACKSTAGE }, { SettingsViewType.Security.ToString(), ViewNames.SECURITY_BACKSTAGE }, { SettingsViewType.Users.ToString(), ViewNames.USERS_BACKSTAGE }, { SettingsViewType.Adapters.ToString(), ViewNames.PLATEADAPTERS_BACKSTAGE }, { SettingsViewType.Templates.ToString(), ViewNames.PLATETEMPLATES_BACKSTAGE }, { SettingsViewType.ResultSettings.ToString(), ViewNames.RESULT_SETTINGS_BACKSTAGE }, { SettingsViewType.KFactor.ToString(), ViewNames.KFACTOR_SETTINGS_BACKSTAGE }, { SettingsViewType.StandardCurves.ToString(), ViewNames.SAVED_STD_CURVES_BACKSTAGE } },
                 AllowMultiple = true
             };
             // AllowMultiple is set only on the two backstage content modules in this list.
@@ -55,7 +56,7 @@ namespace Brimerel.MIP.UI.App.WpfUI
             {
                 ModuleId = Guid.Parse("83A09149-E16F-4B20-926A-40B0978C3C29"),
                 Location = ModuleOpenConfiguration.OpenLocation.Backstage,
-                ViewName = "InstrumentBackstageContent",
+                ViewName = ViewNames.INSTRUMENT_BACKSTAGE,
                 AllowMultiple = true
             };
 

@@ -5,6 +5,7 @@ using Microsoft.Practices.Prism.Events;
 using Brimerel.MIP.Platform.Domain;
 using Brimerel.MIP.UI.App.WpfUI.Common;
 using Brimerel.MIP.UI.App.WpfUI.Common.ViewModels;
+using Brimerel.MIP.UI.App.WpfUI.Views;
 
 namespace Brimerel.MIP.UI.App.WpfUI.ViewModels
 {
@@ -16,7 +17,7 @@ namespace Brimerel.MIP.UI.App.WpfUI.ViewModels
         public InstrumentBackstageViewModel(IEventAggregator eventAggregator)
             : base(eventAggregator)
         {
-            ViewName = "InstrumentBackstageContent";
+            ViewName = ViewNames.INSTRUMENT_BACKSTAGE;
             eventAggregator.GetEvent<OpenInstruments>().Publish(null);
         }
     }

@@ -497,11 +497,11 @@ namespace Brimerel.MIP.UI.App.WpfUI.ViewModels
 
             var tabIndex = 0;
             // Any name other than the settings tab selects the first backstage tab, index 0.
-            if (selectedTab == "RecentBackstageContent")
+            if (selectedTab == ViewNames.RECENT_BACKSTAGE)
             {
                 tabIndex = 0;
             }
-            else if (selectedTab == "SettingsBackstageContent")
+            else if (selectedTab == ViewNames.SETTINGS_BACKSTAGE)
             {
                 tabIndex = 1;
             }

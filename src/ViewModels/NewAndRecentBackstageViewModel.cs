@@ -7,6 +7,7 @@ using Brimerel.MIP.Platform.Domain;
 using Brimerel.MIP.UI.App.WpfUI.Common;
 using Brimerel.MIP.UI.App.WpfUI.Common.Commands;
 using Brimerel.MIP.UI.App.WpfUI.Common.ViewModels;
+using Brimerel.MIP.UI.App.WpfUI.Views;
 
 namespace Brimerel.MIP.UI.App.WpfUI.ViewModels
 {
@@ -40,7 +41,7 @@ namespace Brimerel.MIP.UI.App.WpfUI.ViewModels
             IAuthorization authorization)
             : base(eventAggregator)
         {
-            ViewName = "OpenBackstageContent";
+            ViewName = ViewNames.OPEN_BACKSTAGE;
             _facadeFactory = facadeFactory;
             _settingsFacade = _facadeFactory.GetSettingsFacade("");
             _instrumentFacade = _facadeFactory.GetInstrumentFacade();

@@ -4,6 +4,7 @@ using System.ComponentModel.Composition;
 
 using Brimerel.MIP.UI.App.WpfUI.Common;
 using Brimerel.MIP.UI.App.WpfUI.Common.ViewModels;
+using Brimerel.MIP.UI.App.WpfUI.Views;
 
 namespace Brimerel.MIP.UI.App.WpfUI.ViewModels
 {
@@ -23,7 +24,7 @@ namespace Brimerel.MIP.UI.App.WpfUI.ViewModels
             : base(eventAggregator)
         {
             // ViewName names the content shown for this backstage page.
-            ViewName = "ResultSettingsBackstageContent";
+            ViewName = ViewNames.RESULT_SETTINGS_BACKSTAGE;
             // Publishes on every construction; with NonShared each resolution is a new instance
             // and publishes again.
             eventAggregator.GetEvent<OpenSettings>().Publish(SettingsViewType.ResultSettings);

@@ -4,6 +4,7 @@ using Microsoft.Practices.Prism.Events;
 
 using Brimerel.MIP.UI.App.WpfUI.Common;
 using Brimerel.MIP.UI.App.WpfUI.Common.ViewModels;
+using Brimerel.MIP.UI.App.WpfUI.Views;
 
 namespace Brimerel.MIP.UI.App.WpfUI.ViewModels
 {
@@ -23,7 +24,7 @@ namespace Brimerel.MIP.UI.App.WpfUI.ViewModels
 			: base(eventAggregator)
 		{
 			// ViewName names the content shown for this backstage page.
-			ViewName = "SecurityBackstageContent";
+			ViewName = ViewNames.SECURITY_BACKSTAGE;
 			// Published from the constructor, so each new instance announces the security page
 			// again.
 			eventAggregator.GetEvent<OpenSettings>().Publish(SettingsViewType.Security);

@@ -2,6 +2,7 @@ using System.ComponentModel.Composition;
 using Microsoft.Practices.Prism.Events;
 using Brimerel.MIP.UI.App.WpfUI.Common;
 using Brimerel.MIP.UI.App.WpfUI.Common.ViewModels;
+using Brimerel.MIP.UI.App.WpfUI.Views;
 
 namespace Brimerel.MIP.UI.App.WpfUI.ViewModels
 {
@@ -14,7 +15,7 @@ namespace Brimerel.MIP.UI.App.WpfUI.ViewModels
             : base(eventAggregator)
         {
             // Opening this page also asks for the settings list view to be shown.
-            ViewName = "SettingsBackstageContent";
+            ViewName = ViewNames.SETTINGS_BACKSTAGE;
             eventAggregator.GetEvent<OpenSettings>().Publish(SettingsViewType.List);
         }
     }

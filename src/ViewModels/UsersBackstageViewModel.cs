@@ -4,6 +4,7 @@ using Microsoft.Practices.Prism.Events;
 
 using Brimerel.MIP.UI.App.WpfUI.Common;
 using Brimerel.MIP.UI.App.WpfUI.Common.ViewModels;
+using Brimerel.MIP.UI.App.WpfUI.Views;
 
 namespace Brimerel.MIP.UI.App.WpfUI.ViewModels
 {
@@ -23,7 +24,7 @@ namespace Brimerel.MIP.UI.App.WpfUI.ViewModels
 			: base(eventAggregator)
 		{
 			// ViewName names the content shown for this backstage page.
-			ViewName = "UsersBackstageContent";
+			ViewName = ViewNames.USERS_BACKSTAGE;
 			// Published from the constructor, so each new instance announces the users page again.
 			eventAggregator.GetEvent<OpenSettings>().Publish(SettingsViewType.Users);
 		}

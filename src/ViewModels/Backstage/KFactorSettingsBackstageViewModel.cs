@@ -2,6 +2,7 @@ using System.ComponentModel.Composition;
 using Microsoft.Practices.Prism.Events;
 using Brimerel.MIP.UI.App.WpfUI.Common;
 using Brimerel.MIP.UI.App.WpfUI.Common.ViewModels;
+using Brimerel.MIP.UI.App.WpfUI.Views;
 
 
 namespace Brimerel.MIP.UI.App.WpfUI.ViewModels.Backstage
@@ -15,7 +16,7 @@ namespace Brimerel.MIP.UI.App.WpfUI.ViewModels.Backstage
             : base(eventAggregator)
         {
             // Opening this page also asks for the K-factor viewer and editor in the settings area.
-            ViewName = "KFactorSettingsBackstageContent";
+            ViewName = ViewNames.KFACTOR_SETTINGS_BACKSTAGE;
             eventAggregator.GetEvent<OpenSettings>().Publish(SettingsViewType.KFactorViewerEditor);
         }
     }

@@ -2,6 +2,7 @@ using System.ComponentModel.Composition;
 using Microsoft.Practices.Prism.Events;
 using Brimerel.MIP.UI.App.WpfUI.Common;
 using Brimerel.MIP.UI.App.WpfUI.Common.ViewModels;
+using Brimerel.MIP.UI.App.WpfUI.Views;
 
 namespace Brimerel.MIP.UI.App.WpfUI.ViewModels.Backstage
 {
@@ -14,7 +15,7 @@ namespace Brimerel.MIP.UI.App.WpfUI.ViewModels.Backstage
             : base(eventAggregator)
         {
             // Opening this page also asks for the saved standard curves view in the settings area.
-            ViewName = "SavedStandardCurvesBackstageContent";
+            ViewName = ViewNames.SAVED_STD_CURVES_BACKSTAGE;
             eventAggregator.GetEvent<OpenSettings>().Publish(SettingsViewType.SavedStandardCurves);
         }
     }
