@@ -123,10 +123,10 @@ namespace Brimerel.MIP.UI.App.WpfUI
                     handler(this, moduleLoadingMessage);
                 }
             }));
-            var faccade = new FacadeFactory(_scheduler);
+            var facadeFactory = new FacadeFactory(_scheduler);
             var moduleConfiguration = new SkanitReadersModuleConfiguration();
             var moduleManager = new ModuleManager(evtAggregator, moduleConfiguration);
-            var instErrorhandler = new InstrumentErrorHandler(faccade.GetInstrumentFacade(), evtAggregator);
+            var instErrorhandler = new InstrumentErrorHandler(facadeFactory.GetInstrumentFacade(), evtAggregator);
             
             AttributedModelServices.ComposeExportedValue(Container, _auth);
             AttributedModelServices.ComposeExportedValue(Container, instErrorhandler);
@@ -135,11 +135,11 @@ namespace Brimerel.MIP.UI.App.WpfUI
             AttributedModelServices.ComposeExportedValue(Container, _log);
             // Exported as IFacadeFactory so that imports of the interface resolve; GetShell looks
             // it up the same way.
-            AttributedModelServices.ComposeExportedValue(Container, (IFacadeFactory)faccade);
+            AttributedModelServices.ComposeExportedValue(Container, (IFacadeFactory)facadeFactory);
             AttributedModelServices.ComposeExportedValue(Container, moduleManager);
             AttributedModelServices.ComposeExportedValue(Container, _scheduler);
             // The container exports itself so that parts can import the CompositionContainer.
-            AttributedModelServices.ComposeExportedValue(Container, (CompositionContainer)Container);
+            AttributedModelServices.ComposeExportedValue(Container, Container);
         }
 
         //NOTE: Always return NULL here

@@ -23,7 +23,7 @@ namespace Brimerel.MIP.UI.App.WpfUI
     {
         #region private variables
         private IEventAggregator _eventAggregator;
-        private MainViewModel _mainView;
+        private MainViewModel _mainViewModel;
         private Dictionary<Guid, ModuleLoadInfo> _modules = new Dictionary<Guid, ModuleLoadInfo>();
         private List<ModuleOpenConfiguration> _moduleConfigs = new List<ModuleOpenConfiguration>();
         private List<Window> _dialogs = new List<Window>();
@@ -84,7 +84,7 @@ namespace Brimerel.MIP.UI.App.WpfUI
                 var moduleConfig = _moduleConfigs.First(c => c.ModuleId == renameParams.ModuleId);
                 if (moduleConfig.Location == ModuleOpenConfiguration.OpenLocation.Tab)
                 {
-                    _mainView.RenameTab(renameParams.ViewId, renameParams.Description, renameParams.Info, renameParams.ImageSrc);
+                    _mainViewModel.RenameTab(renameParams.ViewId, renameParams.Description, renameParams.Info, renameParams.ImageSrc);
                 }
             }, ThreadOption.UIThread);
 
@@ -107,7 +107,7 @@ namespace Brimerel.MIP.UI.App.WpfUI
         {
             // Must be set before any open, close or rename event arrives, as those handlers
             // dereference the main view model.
-            _mainView = mainViewModel;
+            _mainViewModel = mainViewModel;
         }
 
         /// <summary>
@@ -164,7 +164,7 @@ namespace Brimerel.MIP.UI.App.WpfUI
                 }
                 else
                 {
-                    if (!_mainView.HasTab(actionParams.ViewId))
+                    if (!_mainViewModel.HasTab(actionParams.ViewId))
                     {
                         OpenTab(actionParams.ViewId,
                             actionParams.Description,
@@ -176,7 +176,7 @@ namespace Brimerel.MIP.UI.App.WpfUI
                     {
                         // Reuses the existing tab for a single-instance module instead of opening
                         // a second one.
-                        _mainView.SetAsActive(actionParams.ViewId);
+                        _mainViewModel.SetAsActive(actionParams.ViewId);
                     }
                 }
             }
@@ -188,7 +188,7 @@ namespace Brimerel.MIP.UI.App.WpfUI
                 }
                 else
                 {
-                    if (!_mainView.HasInBackstage(actionParams.ViewId))
+                    if (!_mainViewModel.HasInBackstage(actionParams.ViewId))
                     {
                         OpenBackstageContent(actionParams.ViewId, moduleConfig.GetViewName(actionParams.Parameters), openViewAction);
                     }
@@ -196,7 +196,7 @@ namespace Brimerel.MIP.UI.App.WpfUI
                     {
                         // An existing single-instance backstage page is only shown again, not
                         // reloaded.
-                        _mainView.OpenApplicationMenu(moduleConfig.GetViewName(actionParams.Parameters));
+                        _mainViewModel.OpenApplicationMenu(moduleConfig.GetViewName(actionParams.Parameters));
                     }
                 }
             }
@@ -255,15 +255,15 @@ namespace Brimerel.MIP.UI.App.WpfUI
         private void OpenTab(Guid viewId, string viewTitle, string viewInfo, string imageSource, Func<UserControl> getView)
         {
             var loadingScreen = new LoadingControl(new LoadingViewModel());
-            _mainView.CreateTab(viewId, viewTitle, viewInfo, imageSource, loadingScreen);
-            _mainView.SetAsActive(viewId);
+            _mainViewModel.CreateTab(viewId, viewTitle, viewInfo, imageSource, loadingScreen);
+            _mainViewModel.SetAsActive(viewId);
 
             // The view is built and placed through the dispatcher helper, so the caller does not
             // wait for a slow view.
             DispatcherHelper.ExecuteInBackground(() =>
             {
                 var view = getView();
-                _mainView.SetContentToTab(viewId, view);
+                _mainViewModel.SetContentToTab(viewId, view);
             });
         }
 
@@ -271,13 +271,13 @@ namespace Brimerel.MIP.UI.App.WpfUI
         {
             // The module closes its view before the tab is removed.
             module.CloseView(closeParams);
-            _mainView.RemoveTab(tabId);
+            _mainViewModel.RemoveTab(tabId);
         }
 
         private void OpenDialog(ModuleActionParameters parameters, Func<UserControl> getView)
         {
             // displayed dialog view settings
-            _mainView.DialogContent = new Common.UserControls.ChildWindow.ChildWindowContent()
+            _mainViewModel.DialogContent = new Common.UserControls.ChildWindow.ChildWindowContent()
             {
                 ViewId = parameters.ViewId,
                 WindowContent = getView(),
@@ -299,7 +299,7 @@ namespace Brimerel.MIP.UI.App.WpfUI
         {
             if (isSettingDialog)
             {
-                var dialogContent = _mainView.DialogContent;
+                var dialogContent = _mainViewModel.DialogContent;
                 // close for working copy, and set null to close for real as well
                 if (dialogContent != null && dialogContent.WindowContent != null)
                 {
@@ -309,17 +309,17 @@ namespace Brimerel.MIP.UI.App.WpfUI
                     }
                 }
 
-                _mainView.DialogContent = null;
+                _mainViewModel.DialogContent = null;
                 return;
             }
 
             // when closed via '_is dialog open?' check, and not via own probe show functions
-            if (_mainView.DialogContent != null)
+            if (_mainViewModel.DialogContent != null)
             {
                 // if currently open dialog is the right dialog (type check), all ok, and fine (may change with messabe boxes)
-                if (module.Id == _mainView.DialogContent.ViewId)
+                if (module.Id == _mainViewModel.DialogContent.ViewId)
                 {
-                    var dialogContent = _mainView.DialogContent;
+                    var dialogContent = _mainViewModel.DialogContent;
                     // close for working copy, and set null to close for real as well
                     if (dialogContent.WindowContent != null)
                     {
@@ -329,7 +329,7 @@ namespace Brimerel.MIP.UI.App.WpfUI
                         }
                     }
 
-                    _mainView.DialogContent = null;
+                    _mainViewModel.DialogContent = null;
                     return;
                 }
             }
@@ -365,13 +365,13 @@ namespace Brimerel.MIP.UI.App.WpfUI
                 return;
             }
 
-            if (!_dialogs.Any(d => (System.Guid)(d.Tag) == tabId))
+            if (!_dialogs.Any(d => (Guid)d.Tag == tabId))
             {
                 throw new Exception("Dialog not found");
             }
 
             // ToList copies the matches so the list can be changed inside the loop.
-            foreach (var diag in _dialogs.Where(diag => (System.Guid)(diag.Tag) == tabId).ToList())
+            foreach (var diag in _dialogs.Where(diag => (Guid)diag.Tag == tabId).ToList())
             {
                 _dialogs.Remove(diag);
 
@@ -386,7 +386,7 @@ namespace Brimerel.MIP.UI.App.WpfUI
 
         private void OpenBackstageContent(Guid viewId, string viewName, Func<UserControl> getView)
         {
-            _mainView.AddBackstageId(viewId);
+            _mainViewModel.AddBackstageId(viewId);
             // Shows a loading placeholder under the page name before the real view is published to
             // the same name.
             _eventAggregator.GetEvent<SetContent>().Publish(new Tuple<string, UserControl>(viewName, new LoadingControl(new ViewModelBase(Guid.Empty))));
@@ -463,13 +463,13 @@ namespace Brimerel.MIP.UI.App.WpfUI
                     modLoc.Location == ModuleOpenConfiguration.OpenLocation.BlockingDialog)
                 {
                     // close dialogs open
-                    if (_dialogs.Any(d => ((System.Guid)d.Tag) == modId))
+                    if (_dialogs.Any(d => (Guid)d.Tag == modId))
                     {
                         // Only the first matching window is closed; its closed handler takes it
                         // out of the dialog list.
-                        _dialogs.First(d => ((System.Guid)d.Tag) == modId).Close();
+                        _dialogs.First(d => (Guid)d.Tag == modId).Close();
                     }
-                    else if (_mainView.DialogContent != null && _mainView.DialogContent.ViewId == modId)
+                    else if (_mainViewModel.DialogContent != null && _mainViewModel.DialogContent.ViewId == modId)
                     {
                         // A dialog-location view is shown as the dialog content, not as a window.
                         CloseDialog(_modules[modId], modId, null);

@@ -43,7 +43,7 @@ namespace Brimerel.MIP.UI.App.WpfUI.ViewModels
         private readonly List<Guid> _backstageItems = new List<Guid>();
         private bool _disposing;
         private List<string> _sessionsToBeOpened;
-        private BaseLayoutItem _activeWorkspaceIItem;
+        private BaseLayoutItem _activeWorkspaceItem;
         private ChildWindowContent _childWindowContent;
 
         #endregion
@@ -160,11 +160,10 @@ namespace Brimerel.MIP.UI.App.WpfUI.ViewModels
                             {
                                 // The payload carries only the file path with a null Session, so
                                 // the handler must load the session from that file.
-                                Session session = null;
                                 _eventAggregator.GetEvent<OpenSessionView>().Publish(
                                     new OpenSessionViewPayload
                                     {
-                                        Session = session,
+                                        Session = null,
                                         SessionFileFullPath = item
                                     });
                             }
@@ -283,19 +282,19 @@ namespace Brimerel.MIP.UI.App.WpfUI.ViewModels
 
         public new event NotifyCollectionChangedEventHandler CollectionChanged;
 
-        public Brimerel.MIP.UI.App.WpfUI.Common.Commands.RelayCommand OpenSessionBrowserCommand { get; private set; }
+        public RelayCommand OpenSessionBrowserCommand { get; private set; }
 
-        public Brimerel.MIP.UI.App.WpfUI.Common.Commands.RelayCommand OpenCloudLibraryBrowserCommand { get; private set; }
+        public RelayCommand OpenCloudLibraryBrowserCommand { get; private set; }
 
-        public Brimerel.MIP.UI.App.WpfUI.Common.Commands.RelayCommand SaveCurrentWorkspaceCommand { get; private set; }
+        public RelayCommand SaveCurrentWorkspaceCommand { get; private set; }
 
-        public Brimerel.MIP.UI.App.WpfUI.Common.Commands.RelayCommand SaveAsCurrentWorkspaceCommand { get; private set; }
+        public RelayCommand SaveAsCurrentWorkspaceCommand { get; private set; }
 
-        public Brimerel.MIP.UI.App.WpfUI.Common.Commands.RelayCommand SaveAsNewCurrentWorkspaceCommand { get; private set; }
+        public RelayCommand SaveAsNewCurrentWorkspaceCommand { get; private set; }
 
-        public Brimerel.MIP.UI.App.WpfUI.Common.Commands.RelayCommand ShowHideNotification { get; set; }
+        public RelayCommand ShowHideNotification { get; set; }
 
-        public Brimerel.MIP.UI.App.WpfUI.Common.Commands.RelayCommand OpenHelpCommand { get; private set; }
+        public RelayCommand OpenHelpCommand { get; private set; }
 
         public IList<StartupCheckDialogViewModel> StartupCheckDialogs
         {
@@ -383,12 +382,12 @@ namespace Brimerel.MIP.UI.App.WpfUI.ViewModels
         {
             get
             {
-                return _activeWorkspaceIItem;
+                return _activeWorkspaceItem;
             }
 
             set
             {
-                if (_activeWorkspaceIItem != value)
+                if (_activeWorkspaceItem != value)
                 {
                     // The new title is published before the change is applied. A null item or a
                     // null caption yields an empty title.
@@ -396,8 +395,8 @@ namespace Brimerel.MIP.UI.App.WpfUI.ViewModels
                     _eventAggregator.GetEvent<TitleChangeRequest>().Publish(titleValue);
                     // Runs before the field is overwritten, because it needs the previous item to
                     // deselect its model.
-                    HandleWorkspaceChange(_activeWorkspaceIItem, value);
-                    _activeWorkspaceIItem = value;
+                    HandleWorkspaceChange(_activeWorkspaceItem, value);
+                    _activeWorkspaceItem = value;
                     OnPropertyChanged("ActiveWorkspaceItem");
                 }
             }
@@ -534,11 +533,10 @@ namespace Brimerel.MIP.UI.App.WpfUI.ViewModels
             // comparison is case-sensitive.
             if (fileName.EndsWith(".skax"))
             {
-                Session session = null;
                 _eventAggregator.GetEvent<OpenSessionView>().Publish(
                     new OpenSessionViewPayload
                     {
-                        Session = session,
+                        Session = null,
                         SessionFileFullPath = fileName
                     });
             }

@@ -99,7 +99,7 @@ namespace Brimerel.MIP.UI.App.WpfUI.ViewModels
                 var validTypes = _instrumentTypes?.Where(t => DefaultInstrument == null ||
                                                               (t.Id != DefaultInstrument.InstrumentType.Id))
                                                  .ToList() ??
-                                 new List<InstrumentType>();;
+                                 new List<InstrumentType>();
 
                 var foundInstruments=new List<Instrument>();
 

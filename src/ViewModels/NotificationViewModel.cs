@@ -23,7 +23,7 @@ namespace Brimerel.MIP.UI.App.WpfUI.ViewModels
         /// </summary>
         int _timerInterval = 50; // in ms
         bool _showOnlyOneMessage = false;
-        int _messageCount = 6;
+        int _shownMessageCount = 6;
 
         public NotificationViewModel()
             : base(Guid.Empty)
@@ -65,7 +65,7 @@ namespace Brimerel.MIP.UI.App.WpfUI.ViewModels
             {
                 // Right after a new message only that message is shown; otherwise the last six are
                 // shown, newest first.
-                var list = ReturnLastNFromList(_messages, _showOnlyOneMessage ? 1 : _messageCount);
+                var list = ReturnLastNFromList(_messages, _showOnlyOneMessage ? 1 : _shownMessageCount);
                 list.Reverse();
                 return list;
             }
@@ -157,8 +157,8 @@ namespace Brimerel.MIP.UI.App.WpfUI.ViewModels
             {
                 // The current opacity is spread over the ticks, e.g. 1 over 10000 ms is 0.005 per
                 // tick.
-                var awayOpacity = Opacity / (timeInMs / _timerInterval);
-                _opacityTimer.Tag = awayOpacity;
+                var decrement = Opacity / (timeInMs / _timerInterval);
+                _opacityTimer.Tag = decrement;
                 _opacityTimer.Elapsed += OnOpacityTimerDeduction_Elapsed;
                 _opacityTimer.Start();
             }

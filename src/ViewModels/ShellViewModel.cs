@@ -154,7 +154,7 @@ namespace Brimerel.MIP.UI.App.WpfUI.ViewModels
                     // Only null before Initialize has loaded the application settings.
                     throw new Exception("Application settings not yet available");
                 }
-                return TimeSpan.FromSeconds((double) _applicationSettings.AutoLockTimeInSeconds);
+                return TimeSpan.FromSeconds(_applicationSettings.AutoLockTimeInSeconds);
             }
         }
         public bool IsAutoLockEnabled
