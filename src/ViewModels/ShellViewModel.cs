@@ -308,7 +308,7 @@ namespace Brimerel.MIP.UI.App.WpfUI.ViewModels
                 var windowSize = GetWindowSize();
                 // Converts the view's pixel values to device-independent units, using the same
                 // scale as Initialize.
-                double scale = Screen.PrimaryScreen.WorkingArea.Width / SystemParameters.FullPrimaryScreenWidth;
+                double scale = Screen.PrimaryScreen.Bounds.Width / SystemParameters.PrimaryScreenWidth;
                 Top = windowSize.Item1 / scale;
                 Left = windowSize.Item2 / scale; 
                 Width = windowSize.Item3 / scale;
